@@ -26,7 +26,7 @@ namespace jQuery.Validation.Tests
         /// A DateTime instance is valid as it stands, without being parsed as text.
         /// </summary>
         [Test]
-        public void IsValidForDateValues(object value)
+        public void IsValidForDateValues()
         {
             var attribute = new DateAttribute();
             Assert.IsTrue(attribute.IsValid(DateTime.Today));

@@ -17,8 +17,8 @@ namespace SearchSpec
         public virtual void FeatureSetup()
         {
             testRunner = TechTalk.SpecFlow.TestRunnerManager.GetTestRunner();
-            TechTalk.SpecFlow.FeatureInfo featureInfo = new TechTalk.SpecFlow.FeatureInfo(new System.Globalization.CultureInfo("en-US"), "Search", "In order to get registered user information\nAs a user of this community\nI want" +
-                    " to have the search result whenever I give valid input.", TechTalk.SpecFlow.GenerationTargetLanguage.CSharp, ((string[])(null)));
+            TechTalk.SpecFlow.FeatureInfo featureInfo = new TechTalk.SpecFlow.FeatureInfo(new System.Globalization.CultureInfo("en-US"), "", "Search", "In order to get registered user information\nAs a user of this community\nI want" +
+                    " to have the search result whenever I give valid input.", TechTalk.SpecFlow.ProgrammingLanguage.CSharp, ((string[])(null)));
             testRunner.OnFeatureStart(featureInfo);
         }
         
@@ -31,7 +31,8 @@ namespace SearchSpec
         
         public virtual void ScenarioSetup(TechTalk.SpecFlow.ScenarioInfo scenarioInfo)
         {
-            testRunner.OnScenarioStart(scenarioInfo);
+            testRunner.OnScenarioInitialize(scenarioInfo);
+            testRunner.OnScenarioStart();
         }
         
         [MbUnit.Framework.TearDownAttribute()]
@@ -47,7 +48,7 @@ namespace SearchSpec
         {
             string[] @__tags = new string[] {
                     "NormalSearch"};
-            TechTalk.SpecFlow.ScenarioInfo scenarioInfo = new TechTalk.SpecFlow.ScenarioInfo("Searching in DataBase Tables", @__tags);
+            TechTalk.SpecFlow.ScenarioInfo scenarioInfo = new TechTalk.SpecFlow.ScenarioInfo("Searching in DataBase Tables", null, @__tags, new System.Collections.Specialized.OrderedDictionary());
             this.ScenarioSetup(scenarioInfo);
             testRunner.Given("that we have a search form that searches over Name, Address and Profession table" +
                     "");

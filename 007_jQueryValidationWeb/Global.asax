@@ -1,0 +1,1 @@
+<%@ Application Inherits="jQuery.Validation.Web.MvcApplication" Language="C#" %>
