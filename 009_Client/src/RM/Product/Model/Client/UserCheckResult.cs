@@ -6,6 +6,13 @@ namespace RM.Product.Model.Client
     /// </summary>
     public class UserCheckResult
     {
+        public UserCheckResult(bool isValid, bool isImportantMessage, string message)
+        {
+            IsValid = isValid;
+            IsImportantMessage = isImportantMessage;
+            Message = message;
+        }
+
         public bool IsValid { get; private set; }
         public bool IsImportantMessage { get; private set; }
         public string Message { get; private set; }

@@ -208,7 +208,7 @@ namespace RM.Product.Model.Client
                     }
 
                     return new UserCheckResult(false, true,
-                                                   this.CanStartEvaluation() ? "Your evaluation has expired" : "No current license");
+                                                   this.CanStartEvaluation() ? "No current license" : "Your evaluation has expired");
                 }
             }
 
