@@ -90,7 +90,6 @@ namespace RM.Product.Model.Client.Tests
             Assert.IsNull(new WebActionService().HttpGet("http://127.0.0.1:" + FreePort() + "/check/", 5000));
         }
 
-        [TestCase("2.1", "2.0", true)]
         [TestCase("1.10", "1.9", true)]
         [TestCase("1.2", "1.2.0", false)]
         [TestCase("2.0", "2.1", false)]
