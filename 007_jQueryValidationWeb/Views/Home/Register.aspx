@@ -6,7 +6,6 @@
     <script type="text/javascript" src="<%= Url.Content("~/node_modules/jquery/dist/jquery.js") %>"></script>
     <script type="text/javascript" src="<%= Url.Content("~/node_modules/jquery-validation/dist/jquery.validate.js") %>"></script>
     <script type="text/javascript" src="<%= Url.Content("~/node_modules/jquery-validation/dist/additional-methods.js") %>"></script>
-    <script type="text/javascript" src="<%= Url.Content("~/node_modules/jquery-validation/dist/localization/methods_de.js") %>"></script>
 </head>
 <body>
     <h2>Register</h2>
