@@ -120,8 +120,9 @@ namespace jQuery.Validation.Tests
         [Test]
         public void JQueryValidationForPutsEqualToOnTheVerificationFieldAlone()
         {
-            StringAssert.Contains("equalTo: \"#Password\" ,", RulesFor(m => m.VerificationPassword));
-            StringAssert.Contains("equalTo: \"Please enter the same value again.\"", RulesFor(m => m.VerificationPassword));
+            string verificationPassword = RulesFor(m => m.VerificationPassword);
+            StringAssert.Contains("equalTo: \"#Password\" ,", verificationPassword);
+            StringAssert.Contains("equalTo: \"Please enter the same value again.\"", verificationPassword);
             StringAssert.DoesNotContain("equalTo", RulesFor(m => m.Password));
         }
     }
