@@ -24,6 +24,11 @@ namespace jQuery.Validation.DataAnnotations
         }
 
         /// <summary>
+        /// Each instance is its own type id, so that two of these on one class are both kept.
+        /// </summary>
+        public override object TypeId { get { return this; } }
+
+        /// <summary>
         /// The value is the model object; both properties are looked up by name, ignoring case, and
         /// compared with Object.Equals, so two nulls count as equal.
         /// </summary>

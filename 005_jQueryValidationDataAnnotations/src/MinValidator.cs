@@ -17,10 +17,11 @@ namespace jQuery.Validation.DataAnnotations
             : base(metadata, context, attribute)
         {
 
-            // The default contains the placeholder {0}, which this code never fills, so it is sent
-            // as written.
+            // The default's placeholder {0} is filled with the minimum here, before the server's
+            // own formatting could put the field name there.
             if (attribute.ErrorMessage == null)
             {
+                _message = string.Format(_message, attribute.Minimum);
                 attribute.ErrorMessage = _message;
             }
             else

@@ -1,11 +1,13 @@
 using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Mvc.Html;
 using System.Web.Routing;
+using jQuery.Validation.DataAnnotations;
 using jQuery.Validation.Web;
 using jQuery.Validation.Web.Controllers;
 using jQuery.Validation.Web.Models;
@@ -88,12 +90,46 @@ namespace jQuery.Validation.Tests
 
         private static string RulesFor<TProperty>(Expression<System.Func<Registration, TProperty>> expression)
         {
+            return RulesFor<Registration, TProperty>(expression);
+        }
+
+        private static string RulesFor<TModel, TProperty>(Expression<System.Func<TModel, TProperty>> expression) where TModel : new()
+        {
             var controller = NewController();
-            var viewData = new ViewDataDictionary<Registration>(new Registration());
+            var viewData = new ViewDataDictionary<TModel>(new TModel());
             var viewContext = new ViewContext(controller.ControllerContext, new WebFormView(controller.ControllerContext, "~/Views/Home/Register.aspx"),
                 viewData, new TempDataDictionary(), new StringWriter());
-            var html = new HtmlHelper<Registration>(viewContext, new ViewDataContainer { ViewData = viewData });
+            var html = new HtmlHelper<TModel>(viewContext, new ViewDataContainer { ViewData = viewData });
             return html.jQueryValidationFor(expression).ToString();
+        }
+
+        /// <summary>Two equal-to pairs, and a field with one of MVC's own data annotations.</summary>
+        [EqualTo("VerificationPassword", "Password")]
+        [EqualTo("VerificationEmail", "Email")]
+        public class Account
+        {
+            public string Password { get; set; }
+            public string VerificationPassword { get; set; }
+            [System.ComponentModel.DataAnnotations.StringLength(20)]
+            [Email]
+            public string Email { get; set; }
+            public string VerificationEmail { get; set; }
+        }
+
+        [Test]
+        public void EveryEqualToPairOfAModelIsValidated()
+        {
+            var account = new Account { Password = "a", VerificationPassword = "b", Email = "c@example.com", VerificationEmail = "d@example.com" };
+            var metadata = ModelMetadataProviders.Current.GetMetadataForType(() => account, typeof(Account));
+
+            Assert.AreEqual(2, ModelValidator.GetModelValidator(metadata, NewController().ControllerContext).Validate(null).Count());
+        }
+
+        [Test]
+        public void JQueryValidationForLeavesRulesWithoutAJQueryFormToTheServer()
+        {
+            Assert.AreEqual("$(\"#Email\").rules(\"add\", {email: true ,messages: {email: \"Please enter a valid email address.\"}});",
+                RulesFor((Account m) => m.Email));
         }
 
         [Test]

@@ -10,8 +10,8 @@ namespace System.Web.Mvc.Html
     {
         /// <summary>
         /// Emits one script call that adds every rule and message for the field, for example
-        /// $("#Email").rules("add", {email: true ,messages: {email: "..."}}); the field id is the
-        /// expression text.
+        /// $("#Email").rules("add", {email: true ,messages: {email: "..."}}); the field id is the one
+        /// that the input helpers give the expression.
         /// </summary>
         public static MvcHtmlString jQueryValidationFor<TModel, TProperty>(this HtmlHelper<TModel> htmlHelper,
         Expression<Func<TModel, TProperty>> expression)
@@ -20,18 +20,19 @@ namespace System.Web.Mvc.Html
             var messages = new List<string>() { };
             var rules = new List<string>() { };
 
-            // Every client rule must carry jQueryValidationInit and jQueryName, or these lookups
-            // throw.
+            // Rules without jQueryValidationInit and jQueryName (those of MVC's own adapters) are
+            // left to the server.
             foreach (var validator in ModelMetadata.FromLambdaExpression(expression, htmlHelper.ViewData).GetValidators(htmlHelper.ViewContext.Controller.ControllerContext))
             {
                 foreach (var rule in validator.GetClientValidationRules())
                 {
+                    if (!rule.ValidationParameters.ContainsKey("jQueryValidationInit"))
+                        continue;
                     rules.Add(rule.ValidationParameters["jQueryValidationInit"].ToString());
 
-                    // Messages go into double quotes as is, so a quote in a message ends the
-                    // string early.
+                    // Messages are escaped for the double-quoted script string.
                     messages.Add(string.Format(@"{0}: ""{1}""",
-                        rule.ValidationParameters["jQueryName"].ToString(), rule.ErrorMessage));
+                        rule.ValidationParameters["jQueryName"].ToString(), HttpUtility.JavaScriptStringEncode(rule.ErrorMessage)));
                 }
             }
 
@@ -67,14 +68,15 @@ namespace System.Web.Mvc.Html
                             rules.Add(targetrule.ValidationParameters["jQueryValidationInit"].ToString());
 
                             messages.Add(string.Format(@"{0}: ""{1}""",
-                                targetrule.ValidationParameters["jQueryName"].ToString(), targetrule.ErrorMessage));
+                                targetrule.ValidationParameters["jQueryName"].ToString(), HttpUtility.JavaScriptStringEncode(targetrule.ErrorMessage)));
                         }
                     }
                 }
             }
 
             modeldata.AppendFormat(
-                "$(\"#{0}\").rules(\"add\", {{", ExpressionHelper.GetExpressionText(expression));
+                "$(\"#{0}\").rules(\"add\", {{",
+                htmlHelper.ViewData.TemplateInfo.GetFullHtmlFieldId(ExpressionHelper.GetExpressionText(expression)));
 
             for (int index = 0; index < rules.Count; index++)
             {
