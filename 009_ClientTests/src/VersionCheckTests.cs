@@ -93,6 +93,7 @@ namespace RM.Product.Model.Client.Tests
         [TestCase("1.10", "1.9", true)]
         [TestCase("1.2", "1.2.0", false)]
         [TestCase("2.0", "2.1", false)]
+        [TestCase("<html>Not Found</html>", "2.0", false)]
         public void TheManagerTellsOfANewerVersionOnly(string newest, string running, bool told)
         {
             string productId = "Test" + Guid.NewGuid().ToString("N");

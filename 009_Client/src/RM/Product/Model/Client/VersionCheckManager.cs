@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 
 namespace RM.Product.Model.Client
@@ -35,9 +36,17 @@ namespace RM.Product.Model.Client
                 return null;
 
             var versionComparer = new VersionComparer();
-            // The payload must be a dotted list of integers. Anything else throws here, not above.
-            if (!versionComparer.IsFirstVersionHigherThanSecond(result, versionId))
+            // The payload must be a dotted list of integers. Anything else, such as an error page,
+            // is no new version.
+            try
+            {
+                if (!versionComparer.IsFirstVersionHigherThanSecond(result, versionId))
+                    return null;
+            }
+            catch (Exception exception) when (exception is FormatException || exception is OverflowException)
+            {
                 return null;
+            }
             
             return string.Format("New version available: Version {0}.\nPlease close the app and run the latest version.", result);
         }
@@ -72,7 +81,7 @@ namespace RM.Product.Model.Client
             string result = null;
             try
             {
-                bytes = this.webActionService.HttpGet(baseHostName + "/" + finalUrl, 5000);
+                bytes = this.webActionService.HttpGet(baseHostName + finalUrl, 5000);
 
                 result = Encoding.ASCII.GetString(bytes);
             }
