@@ -23,10 +23,10 @@ namespace jQuery.Validation.DataAnnotations
             {
                 return true;
             }
-            string number = value.ToString();//to String implementation
+            string number = value.ToString();
             // Any character other than a digit, hyphen or space fails at once, e.g. "4111a".
-            Regex re_str = new Regex("[^0-9- ]+");
-            if (re_str.IsMatch(number))
+            Regex otherCharacters = new Regex("[^0-9- ]+");
+            if (otherCharacters.IsMatch(number))
             {
                 return false;
             }

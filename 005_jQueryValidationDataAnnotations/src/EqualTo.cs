@@ -40,10 +40,10 @@ namespace jQuery.Validation.DataAnnotations
             }
 
             PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(value);
-            object proper = properties.Find(SourceProperty, true).GetValue(value);
-            object proper_1 = properties.Find(TargetProperty, true).GetValue(value);
+            object sourceValue = properties.Find(SourceProperty, true).GetValue(value);
+            object targetValue = properties.Find(TargetProperty, true).GetValue(value);
 
-            return Object.Equals(proper, proper_1);
+            return Object.Equals(sourceValue, targetValue);
         }
     }
 
