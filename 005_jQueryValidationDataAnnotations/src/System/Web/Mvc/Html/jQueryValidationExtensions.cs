@@ -16,9 +16,9 @@ namespace System.Web.Mvc.Html
         public static MvcHtmlString jQueryValidationFor<TModel, TProperty>(this HtmlHelper<TModel> htmlHelper,
         Expression<Func<TModel, TProperty>> expression)
         {
-            var modeldata = new StringBuilder();
-            var messages = new List<string>() { };
-            var rules = new List<string>() { };
+            var script = new StringBuilder();
+            var messages = new List<string>();
+            var rules = new List<string>();
 
             // Rules without jQueryValidationInit and jQueryName (those of MVC's own adapters) are
             // left to the server.
@@ -38,43 +38,40 @@ namespace System.Web.Mvc.Html
 
             // EqualTo sits on the model class rather than a property, so it is found on the
             // container type.
-            var instance = ModelMetadata.FromLambdaExpression(
+            var attributes = ModelMetadata.FromLambdaExpression(
                 expression, htmlHelper.ViewData).ContainerType.GetCustomAttributes(true);
 
-            for (int index = 0; index < instance.Length; index++)
+            for (int index = 0; index < attributes.Length; index++)
             {
-                var item = (Attribute)instance[index];
+                var attribute = attributes[index];
 
-                if (item.GetType().Equals(typeof(EqualToAttribute)))
+                if (attribute.GetType().Equals(typeof(EqualToAttribute)))
                 {
-                    var target = (EqualToAttribute)item;
-                    var factory = Expression.Parameter(typeof(TModel), "model");
-                    var data =  Expression.Lambda<Func<TModel, TModel>>(factory, factory);
-                    ModelMetadata.FromLambdaExpression(data, htmlHelper.ViewData);
+                    var equalTo = (EqualToAttribute)attribute;
 
                     // The validator gets metadata for the whole model, because the rule spans two
                     // properties.
-                    var factory_1 = Expression.Parameter(typeof(TModel), "model");
-                    var data_1 = Expression.Lambda<Func<TModel, TModel>>(factory_1, factory_1);
-                    var val = new EqualToValidator(ModelMetadata.FromLambdaExpression(
-                        data_1, htmlHelper.ViewData), htmlHelper.ViewContext.Controller.ControllerContext, target);
+                    var model = Expression.Parameter(typeof(TModel), "model");
+                    var wholeModel = Expression.Lambda<Func<TModel, TModel>>(model, model);
+                    var validator = new EqualToValidator(ModelMetadata.FromLambdaExpression(
+                        wholeModel, htmlHelper.ViewData), htmlHelper.ViewContext.Controller.ControllerContext, equalTo);
 
-                    foreach (var targetrule in val.GetClientValidationRules())
+                    foreach (var rule in validator.GetClientValidationRules())
                     {
                         // The rule is added only to the field named as the source, so the other
                         // field gets no equalTo check.
-                        if (ExpressionHelper.GetExpressionText(expression) == target.SourceProperty)
+                        if (ExpressionHelper.GetExpressionText(expression) == equalTo.SourceProperty)
                         {
-                            rules.Add(targetrule.ValidationParameters["jQueryValidationInit"].ToString());
+                            rules.Add(rule.ValidationParameters["jQueryValidationInit"].ToString());
 
                             messages.Add(string.Format(@"{0}: ""{1}""",
-                                targetrule.ValidationParameters["jQueryName"].ToString(), HttpUtility.JavaScriptStringEncode(targetrule.ErrorMessage)));
+                                rule.ValidationParameters["jQueryName"].ToString(), HttpUtility.JavaScriptStringEncode(rule.ErrorMessage)));
                         }
                     }
                 }
             }
 
-            modeldata.AppendFormat(
+            script.AppendFormat(
                 "$(\"#{0}\").rules(\"add\", {{",
                 htmlHelper.ViewData.TemplateInfo.GetFullHtmlFieldId(ExpressionHelper.GetExpressionText(expression)));
 
@@ -82,24 +79,24 @@ namespace System.Web.Mvc.Html
             {
                 // Each rule ends with a comma, so messages always follows a comma, even with no
                 // rules.
-                modeldata.AppendFormat(@"{0} ,", rules[index]);
+                script.AppendFormat(@"{0} ,", rules[index]);
             }
 
-            modeldata.Append("messages: {");
+            script.Append("messages: {");
 
             for (int index = 0; index < messages.Count; index++)
             {
-                modeldata.Append(messages[index]);
+                script.Append(messages[index]);
                 if (index != messages.Count - 1)
                 {
-                    modeldata.Append(",");
+                    script.Append(",");
                 }
             }
 
             // Closes the messages object and then the rules object.
-            modeldata.Append("}});");
+            script.Append("}});");
 
-            return MvcHtmlString.Create(modeldata.ToString());
+            return MvcHtmlString.Create(script.ToString());
         }
     }
 }
