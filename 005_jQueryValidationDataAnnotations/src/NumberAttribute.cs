@@ -30,8 +30,8 @@ namespace jQuery.Validation.DataAnnotations
             }
 
             // Byte and unsigned types are not listed, so they fall through and fail.
-            if ((value is int) || (value is int) || (value is short) || (value is long) || (value is float)||
-                (value is double) || (value is float) || (value is decimal))
+            if ((value is int) || (value is short) || (value is long) || (value is float) ||
+                (value is double) || (value is decimal))
             {
                 return true;
             }

@@ -27,7 +27,7 @@ namespace jQuery.Validation.DataAnnotations
             }
 
             if (value is double || value is float || value is decimal || value is int ||
-                value is int || value is short || value is long || value is float)
+                value is short || value is long)
             {
                 return true;
             }
