@@ -19,7 +19,7 @@ namespace DomainModel {
                 }
                 // Tax is computed on the item subtotal only and added once; with no items the
                 // service is still called with 0.0, and it must not be null or this line throws.
-                return result += _taxService.CalculateTax(result);
+                return result + _taxService.CalculateTax(result);
             }
         }
 
@@ -33,19 +33,19 @@ namespace DomainModel {
                 _items = new List<CartItem>();
             }
 
-            bool flag = false;
+            bool merged = false;
 
             // Only the first item with a matching catalog number is merged; its unit cost is kept
             // and the incoming item's unit cost is ignored.
             foreach (CartItem item in _items) {
                 if (item.CatalogNumber == cartItem.CatalogNumber) {
                     item.Quantity += cartItem.Quantity;
-                    flag = true;
+                    merged = true;
                     break;
                 }
             }
 
-            if (!flag) {
+            if (!merged) {
                 _items.Add(cartItem);
             }
         }
