@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 
 namespace RM.Product.Model.Client
 {
@@ -36,7 +35,7 @@ namespace RM.Product.Model.Client
 
         public static string getStoragePath(string productId, string versionId)
         {
-            string fileName = applyTransformationOverFileName(productId, versionId);
+            string fileName = GetFileName(productId, versionId);
 
             // Creates the folder under local application data on first use, so writes do not fail
             // on a missing directory.
@@ -50,11 +49,11 @@ namespace RM.Product.Model.Client
             return commonPath + @"\" + fileName;
         }
 
-        static string applyTransformationOverFileName(string productId, string versionId)
+        static string GetFileName(string productId, string versionId)
         {
             // The file name is just the product id followed by the version id, so different pairs
             // can collide, for example "a1"+"2" and "a"+"12".
-            return new string((productId + versionId).ToArray());
+            return productId + versionId;
         }
 
         DateTime? ReadDataFromFile(string filePath)
@@ -66,9 +65,7 @@ namespace RM.Product.Model.Client
             using (var fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             using (var br = new System.IO.BinaryReader(fs))
             {
-                var data = br.ReadString();
-                var date = new DateTime(long.Parse(data));
-                return date;
+                return new DateTime(long.Parse(br.ReadString()));
             }
         }
 
@@ -77,8 +74,7 @@ namespace RM.Product.Model.Client
             using (var fs = new System.IO.FileStream(fileNamePath, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read))
             using (var bw = new System.IO.BinaryWriter(fs))
             {
-                var dataToSave = expiryDate.Ticks;
-                bw.Write(dataToSave.ToString());
+                bw.Write(expiryDate.Ticks.ToString());
             }
         }
     }

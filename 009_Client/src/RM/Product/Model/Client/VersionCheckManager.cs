@@ -10,7 +10,7 @@ namespace RM.Product.Model.Client
     public class VersionCheckManager
     {
         private readonly IWebActionService webActionService;
-        private bool getMessageInThisSession;
+        private bool checkedInThisSession;
 
         public VersionCheckManager(IWebActionService webActionService)
         {
@@ -19,13 +19,13 @@ namespace RM.Product.Model.Client
 
         public string GetVersionCheckMessage(string productId, string versionId)
         {
-            if (this.getMessageInThisSession)
+            if (this.checkedInThisSession)
                 return null;
 
             // The session flag is set after the request whatever the outcome, so a failed request
             // is not retried in this session.
             string result = this.GetPayloadFromServer("http://download.obrirel.com", productId);
-            this.getMessageInThisSession = true;
+            this.checkedInThisSession = true;
 
             // This call records a fresh ten-day window whenever it returns false, even if no newer
             // version is then reported.
@@ -74,14 +74,12 @@ namespace RM.Product.Model.Client
         /// </summary>
         private string GetPayloadFromServer(string baseHostName, string productId)
         {
-            byte[] bytes = null;
-
             string finalUrl = $"/check/version/?id={productId}";
 
             string result = null;
             try
             {
-                bytes = this.webActionService.HttpGet(baseHostName + finalUrl, 5000);
+                byte[] bytes = this.webActionService.HttpGet(baseHostName + finalUrl, 5000);
 
                 result = Encoding.ASCII.GetString(bytes);
             }
